@@ -56,8 +56,8 @@ public abstract class PlayerController : MonoBehaviour
  {
   rb.velocity = move * speed;
 
-  // Volume follows |x + y|, so diagonal moves like (0.7, -0.7) cancel to near silence.
-  audSrc.volume = Mathf.Clamp01(Mathf.Abs(move.x + move.y) * moveVolume);
+  // Volume follows how much the fighter moves, diagonal moves included.
+  audSrc.volume = Mathf.Clamp01(move.magnitude * moveVolume);
  }
 
 

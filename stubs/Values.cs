@@ -45,7 +45,6 @@ namespace UnityEngine
 
  public static class Mathf
  {
-  public static float Abs(float f) => Math.Abs(f);
   public static float Clamp01(float f) => Math.Clamp(f, 0, 1);
   public static int RoundToInt(float f) => (int)Math.Round(f);
  }
