@@ -16,8 +16,7 @@ for (string line; (line = Console.ReadLine()) != null && line.Trim() != "quit";)
  {
   var n = words.Skip(words[0] == "wait" ? 1 : 2).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
   if (words[0] == "wait")
-   for (int i = 0; i < Math.Round(n[0] / Engine.Step); i++)
-    Engine.Frame();
+   Scenes.Wait(n[0]);
   else
    (words[0] == "keyboard" ? Scenes.keyboard : (InputDevice)Gamepad.all[int.Parse(words[0][3..])])
     .Set(words[1], n.Length > 1 ? new Vector2(n[0], n[1]) : n[0]);

@@ -109,6 +109,12 @@ public static class Scenes
   return go;
  }
 
+ public static void Wait(float seconds)
+ {
+  for (int i = 0; i < System.Math.Round(seconds / Engine.Step); i++)
+   Engine.Frame();
+ }
+
  public static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 
  /// <summary>

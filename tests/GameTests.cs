@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.InputSystem;
 using Xunit;
+using static Scenes;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -11,15 +12,9 @@ using Xunit;
 public class GameTests
 {
  readonly StringWriter output = new StringWriter();
- readonly Keyboard keys = Scenes.keyboard;
+ readonly Keyboard keys = keyboard;
 
  public GameTests() => Console.SetOut(output);
-
- static void Wait(float seconds)
- {
-  for (int i = 0; i < Math.Round(seconds / Engine.Step); i++)
-   Engine.Frame();
- }
 
  static GameObject Find(string tag) => GameObject.FindGameObjectsWithTag(tag)[0];
 
@@ -32,7 +27,7 @@ public class GameTests
  // The arena with its scripts awake: the snowman on snow at (-5, 0), the yeti at (5, 0).
  static void Play(int pads = 2)
  {
-  Scenes.Start(pads);
+  Start(pads);
   Wait(0.02f);
  }
 
@@ -52,7 +47,7 @@ public class GameTests
   Assert.Equal((3d, 0d), At("Yeti"));
 
   // Without the keyboard, player 1 takes the first pad; a missing second pad moves nothing.
-  Scenes.Start(1);
+  Start(1);
   Get<SnowmanController>("Snowman").useKeyboard = false;
   Wait(0.02f);
   keys.Set("wasd", new Vector2(0, 1));
@@ -89,20 +84,20 @@ public class GameTests
  [Fact]
  public void RollingOverSnowGrowsTheSnowmanAndLeavesGrassAndRocks()
  {
-  Scenes.Start();
+  Start();
   var snowman = Get<SnowmanController>("Snowman");
   snowman.sinceLastRock = 20;
   Wait(0.02f);
-  Assert.Equal((98, 1, 1, 101), (Scenes.Count("Snow"), Scenes.Count("Grass"), Scenes.Count("Rock"), Get<PlayerHealth>("Snowman").curHealth));
+  Assert.Equal((98, 1, 1, 101), (Count("Snow"), Count("Grass"), Count("Rock"), Get<PlayerHealth>("Snowman").curHealth));
   Assert.Equal((1.01f, 1.2625f), (snowman.ball.localScale.x, Get<CircleCollider2D>("Snowman").radius));
   Assert.Equal(1, snowman.sinceLastRock);
   // Grown, it reaches the next tile down, where its grass already lies.
   Wait(0.02f);
-  Assert.Equal((97, 1, 102), (Scenes.Count("Snow"), Scenes.Count("Grass"), Get<PlayerHealth>("Snowman").curHealth));
+  Assert.Equal((97, 1, 102), (Count("Snow"), Count("Grass"), Get<PlayerHealth>("Snowman").curHealth));
   // Bare ground gets grass too.
   snowman.transform.position = new Vector3(3, 3, 0);
   Wait(0.02f);
-  Assert.Equal((2, 103), (Scenes.Count("Grass"), Get<PlayerHealth>("Snowman").curHealth));
+  Assert.Equal((2, 103), (Count("Grass"), Get<PlayerHealth>("Snowman").curHealth));
  }
 
  [Fact]
@@ -140,16 +135,16 @@ public class GameTests
   keys.Set("arrows", new Vector2(0, 1));
   keys.Set("space", 1f);
   keys.Set("space", 0.5f);
-  Assert.Equal((1, 96), (Scenes.Count("Snowball"), health.curHealth));
+  Assert.Equal((1, 96), (Count("Snowball"), health.curHealth));
   Assert.Equal(10, Get<Rigidbody2D>("Snowball").velocity.y, 3);
   keys.Set("space", 0f);
   keys.Set("space", 1f);
-  Assert.Equal(2, Scenes.Count("Snowball"));
+  Assert.Equal(2, Count("Snowball"));
   // At minHealth + 5 no snowball is thrown.
   keys.Set("space", 0f);
   health.curHealth = health.minHealth + 5;
   keys.Set("space", 1f);
-  Assert.Equal((2, 5), (Scenes.Count("Snowball"), health.curHealth));
+  Assert.Equal((2, 5), (Count("Snowball"), health.curHealth));
  }
 
  [Fact]
@@ -196,7 +191,7 @@ public class GameTests
   Assert.Equal(12, Get<Rigidbody2D>("RockBullet").velocity.y, 3);
   pad.Set("rightTrigger", 0f);
   pad.Set("rightTrigger", 1f);
-  Assert.Equal(1, Scenes.Count("RockBullet"));
+  Assert.Equal(1, Count("RockBullet"));
   // Two rocks the snowman left on the yeti's way: it takes the first, the second stays.
   var rock = Get<SnowmanController>("Snowman").rockPrefab;
   UnityEngine.Object.Instantiate(rock, new Vector3(6.5f, 0, 0), Quaternion.identity);
@@ -230,7 +225,7 @@ public class GameTests
   var stopped = At("RockBullet");
   Wait(0.2f);
   Assert.Equal(stopped, At("RockBullet"));
-  Assert.Equal(2, Scenes.Count("Wall"));
+  Assert.Equal(2, Count("Wall"));
   Assert.Contains("rock hit wall", output.ToString());
  }
 
@@ -242,9 +237,9 @@ public class GameTests
   keys.Set("space", 1f);
   Gamepad.all[1].Set("rightTrigger", 1f);
   Wait(4.9f);
-  Assert.Equal((1, 1), (Scenes.Count("Snowball"), Scenes.Count("RockBullet")));
+  Assert.Equal((1, 1), (Count("Snowball"), Count("RockBullet")));
   Wait(0.2f);
-  Assert.Equal((0, 0), (Scenes.Count("Snowball"), Scenes.Count("RockBullet")));
+  Assert.Equal((0, 0), (Count("Snowball"), Count("RockBullet")));
  }
 
  [Fact]
@@ -262,7 +257,7 @@ public class GameTests
   Assert.Equal(2, Engine.scene);
   Wait(1.1f);
   Assert.Equal(0, Engine.scene);
-  Assert.Equal(((-5d, 0d), 100, 3), (At("Snowman"), Get<PlayerHealth>("Yeti").curHealth, Scenes.Count("Wall")));
+  Assert.Equal(((-5d, 0d), 100, 3), (At("Snowman"), Get<PlayerHealth>("Yeti").curHealth, Count("Wall")));
   Get<PlayerHealth>("Yeti").AdjustHealth(-101);
   Wait(0.02f);
   Assert.Equal(1, Engine.scene);
