@@ -115,6 +115,8 @@ public static class Scenes
    Engine.Frame();
  }
 
+ public static GameObject Find(string tag) => GameObject.FindGameObjectsWithTag(tag)[0];
+
  public static int Count(string tag) => GameObject.FindGameObjectsWithTag(tag).Length;
 
  /// <summary>
@@ -126,7 +128,7 @@ public static class Scenes
   var line = "scene " + Engine.scene;
   if (Engine.scene != 0)
    return line;
-  var rock = GameObject.FindGameObjectsWithTag("Yeti")[0].GetComponent<YetiController>().rockIcon.activeInHierarchy;
+  var rock = Find("Yeti").GetComponent<YetiController>().rockIcon.activeInHierarchy;
   return line + Fighter("Snowman") + Fighter("Yeti") + (rock ? " holds a rock" : " no rock") + " |"
    + string.Concat(new[] { "Snow", "Grass", "Rock", "Wall" }.Select(tag => $" {tag.ToLower()} {Count(tag)}"))
    + $" bullets {Count("Snowball") + Count("RockBullet")}";
@@ -134,7 +136,7 @@ public static class Scenes
 
  static string Fighter(string tag)
  {
-  var go = GameObject.FindGameObjectsWithTag(tag)[0];
+  var go = Find(tag);
   var at = go.transform.position;
   return $" | {tag.ToLower()} {go.GetComponent<PlayerHealth>().curHealth} at ({at.x:0.00}, {at.y:0.00}) volume {go.GetComponent<AudioSource>().volume:0.00}";
  }

@@ -16,8 +16,6 @@ public class GameTests
 
  public GameTests() => Console.SetOut(output);
 
- static GameObject Find(string tag) => GameObject.FindGameObjectsWithTag(tag)[0];
-
  static T Get<T>(string tag) => Find(tag).GetComponent<T>();
 
  static (double, double) At(string tag) => At(Find(tag));
