@@ -105,10 +105,11 @@ public class SnowmanController : PlayerController
      health.AdjustHealth(1);
      Destroy(hits[i].transform.gameObject);
      // Grass is placed only when no grass tile overlaps, so standing on existing grass does not
-     // stack more.
+     // stack more; the placed tile counts too, so several snow tiles in one step give one grass.
      if (!tags.Contains("Grass"))
      {
       Instantiate(grassPrefab, castOrigin, Quaternion.identity);
+      tags.Add("Grass");
       SpawnRock();
      }
 
