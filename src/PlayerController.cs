@@ -84,29 +84,29 @@ public abstract class PlayerController : MonoBehaviour
     p1Controls = new Xbox360Controls();
     // Every gamepad triggers these actions, so each callback filters by device to keep one pad per
     // player.
-    p1Controls.Gameplay.Move.performed += ctx => { if (cursed1(ctx)) move = ctx.ReadValue<Vector2>(); };
-    p1Controls.Gameplay.Look.performed += ctx => { if (cursed1(ctx)) look = ctx.ReadValue<Vector2>(); };
-    p1Controls.Gameplay.Shoot.performed += ctx => { if (cursed1(ctx)) ControlShoot(ctx.ReadValue<float>()); };
-    p1Controls.Gameplay.Shoot.canceled += ctx => { if (cursed1(ctx)) ControlShoot(ctx.ReadValue<float>()); };
+    p1Controls.Gameplay.Move.performed += ctx => { if (IsPlayer1Pad(ctx)) move = ctx.ReadValue<Vector2>(); };
+    p1Controls.Gameplay.Look.performed += ctx => { if (IsPlayer1Pad(ctx)) look = ctx.ReadValue<Vector2>(); };
+    p1Controls.Gameplay.Shoot.performed += ctx => { if (IsPlayer1Pad(ctx)) ControlShoot(ctx.ReadValue<float>()); };
+    p1Controls.Gameplay.Shoot.canceled += ctx => { if (IsPlayer1Pad(ctx)) ControlShoot(ctx.ReadValue<float>()); };
    }
   }
   else
   {
    p2Controls = new Xbox360Controls();
-   p2Controls.Gameplay.Move.performed += ctx => { if (cursed2(ctx)) move = ctx.ReadValue<Vector2>(); };
-   p2Controls.Gameplay.Look.performed += ctx => { if (cursed2(ctx)) look = ctx.ReadValue<Vector2>(); };
-   p2Controls.Gameplay.Shoot.performed += ctx => { if (cursed2(ctx)) ControlShoot(ctx.ReadValue<float>()); };
-   p2Controls.Gameplay.Shoot.canceled += ctx => { if (cursed2(ctx)) ControlShoot(ctx.ReadValue<float>()); };
+   p2Controls.Gameplay.Move.performed += ctx => { if (IsPlayer2Pad(ctx)) move = ctx.ReadValue<Vector2>(); };
+   p2Controls.Gameplay.Look.performed += ctx => { if (IsPlayer2Pad(ctx)) look = ctx.ReadValue<Vector2>(); };
+   p2Controls.Gameplay.Shoot.performed += ctx => { if (IsPlayer2Pad(ctx)) ControlShoot(ctx.ReadValue<float>()); };
+   p2Controls.Gameplay.Shoot.canceled += ctx => { if (IsPlayer2Pad(ctx)) ControlShoot(ctx.ReadValue<float>()); };
   }
  }
 
- bool cursed1(InputAction.CallbackContext ctx)
+ bool IsPlayer1Pad(InputAction.CallbackContext ctx)
  {
   // Gamepad.all is indexed directly here, so player 1 needs at least one connected pad.
   return (ctx.control.device == Gamepad.all[0]);
  }
 
- bool cursed2(InputAction.CallbackContext ctx)
+ bool IsPlayer2Pad(InputAction.CallbackContext ctx)
  {
   // With fewer than two pads, player 2 input is ignored instead of indexing out of range.
   if (Gamepad.all.Count < 2)
