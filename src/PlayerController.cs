@@ -16,13 +16,13 @@ public abstract class PlayerController : MonoBehaviour
 
  Rigidbody2D rb;
  AudioSource audSrc;
- Vector2 lastLooKDir;
+ Vector2 lastLookDir;
 
  Vector2 move, look;
 
  Xbox360Controls p1Controls;
  Xbox360Controls p2Controls;
- KeyboardControls keybordControls;
+ KeyboardControls keyboardControls;
  bool hasShot;
 
  protected abstract void Look(Vector2 look);
@@ -73,11 +73,11 @@ public abstract class PlayerController : MonoBehaviour
    {
     //Keyboard Controls
     print("Keyboard");
-    keybordControls = new KeyboardControls();
-    keybordControls.Gameplay.Move.performed += ctx => move = ctx.ReadValue<Vector2>();
-    keybordControls.Gameplay.Look.performed += ctx => look = ctx.ReadValue<Vector2>();
-    keybordControls.Gameplay.Shoot.performed += ctx => ControlShoot(ctx.ReadValue<float>());
-    keybordControls.Gameplay.Shoot.canceled += ctx => ControlShoot(ctx.ReadValue<float>());
+    keyboardControls = new KeyboardControls();
+    keyboardControls.Gameplay.Move.performed += ctx => move = ctx.ReadValue<Vector2>();
+    keyboardControls.Gameplay.Look.performed += ctx => look = ctx.ReadValue<Vector2>();
+    keyboardControls.Gameplay.Shoot.performed += ctx => ControlShoot(ctx.ReadValue<float>());
+    keyboardControls.Gameplay.Shoot.canceled += ctx => ControlShoot(ctx.ReadValue<float>());
    }
    else
    {
@@ -120,8 +120,8 @@ public abstract class PlayerController : MonoBehaviour
    p1Controls.Enable();
   if (p2Controls != null)
    p2Controls.Enable();
-  if (keybordControls != null)
-   keybordControls.Enable();
+  if (keyboardControls != null)
+   keyboardControls.Enable();
  }
 
  private void OnDisable()
@@ -130,8 +130,8 @@ public abstract class PlayerController : MonoBehaviour
    p1Controls.Disable();
   if (p2Controls != null)
    p2Controls.Disable();
-  if (keybordControls != null)
-   keybordControls.Disable();
+  if (keyboardControls != null)
+   keyboardControls.Disable();
  }
 
  void ControlShoot(float trigger)
@@ -159,22 +159,22 @@ public abstract class PlayerController : MonoBehaviour
  {
   if (look.magnitude > 0.05f)
   {
-   lastLooKDir = look;
+   lastLookDir = look;
    return look;
   }
   else if (move.magnitude > 0.05f)
   {
-   lastLooKDir = move;
+   lastLookDir = move;
    return move;
   }
   else
   {
-   if (lastLooKDir != Vector2.zero)
-    return lastLooKDir;
+   if (lastLookDir != Vector2.zero)
+    return lastLookDir;
   }
   // Fallback when nothing was ever aimed: a short vector opposite the object's right axis.
-  lastLooKDir = transform.right * -0.15f;
-  return lastLooKDir;
+  lastLookDir = transform.right * -0.15f;
+  return lastLookDir;
  }
 
 }
